@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class VolverEscenaSuma : MonoBehaviour
+{
+    [SerializeField]
+    private InputField input,input2;
+    [SerializeField]
+    private string textoAviso,textoAviso2;
+    [SerializeField]
+    private Text aviso;
+    [SerializeField]
+    private GameObject panel;
+    void Start()
+    {
+        
+    }
+
+    
+    void Update()
+    {
+        
+    }
+    public void VolverMenu() {
+        if (int.Parse(input.text) > 0)
+        {
+            if (int.Parse(input2.text) > 0)
+            {
+                SceneManager.LoadScene(0);
+            }
+            else
+            {
+                aviso.text = textoAviso2;
+            }
+        }
+        else
+        {
+            aviso.text = textoAviso;
+        }
+    }
+    public void QuitarMenu()
+    {
+        if (int.Parse(input.text) > 0)
+        {
+            if (int.Parse(input2.text) > 0)
+            {
+                panel.SetActive(false);
+            }
+            else
+            {
+                aviso.text = textoAviso2;
+            }
+        }
+        else
+        {
+            aviso.text = textoAviso;
+        }
+    }
+}
