@@ -8,12 +8,14 @@ public class GirarCarta : MonoBehaviour
     private RectTransform rect;
     bool isRotating;
     private GestionParejas gestion;
+    private GestionarCartas gestionCartas;
     private bool isAvaiable = true;
 
     // Start is called before the first frame update
     void Start()
     {
         gestion = GameObject.FindGameObjectWithTag("GameController").GetComponent<GestionParejas>();
+        gestionCartas = GameObject.FindGameObjectWithTag("GameController").GetComponent<GestionarCartas>();
         rect = GetComponent<RectTransform>();
     }
 
@@ -38,7 +40,10 @@ public class GirarCarta : MonoBehaviour
             rect.localEulerAngles += new Vector3(0, 20, 0);
             yield return new WaitForSeconds(.01f);
         }
-        gestion.ComprobarCarta(this.gameObject);
+        if (gestion != null)
+            gestion.ComprobarCarta(this.gameObject);
+        else if (!gestionCartas.recibirNombre(this.gameObject.name))
+            RealizarGiro();
     }
 
     public void RealizarGiro()

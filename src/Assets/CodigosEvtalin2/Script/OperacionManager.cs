@@ -18,7 +18,7 @@ public class OperacionManager : MonoBehaviour
     
     void Start()
     {
-        if (string.IsNullOrEmpty(PlayerPrefs.GetInt("VidaSuma").ToString()) && PlayerPrefs.GetInt("VidaSuma")<=0)
+        if (string.IsNullOrEmpty(PlayerPrefs.GetInt("VidaSuma").ToString()) || PlayerPrefs.GetInt("VidaSuma")<=0)
         {
             vida.text = "5";
         }
@@ -26,6 +26,7 @@ public class OperacionManager : MonoBehaviour
         {
             vida.text = PlayerPrefs.GetInt("VidaSuma").ToString();
         }
+        intentos = int.Parse(vida.text);
         audioManager = GameObject.FindGameObjectWithTag("audio").GetComponent<AudioManager>();
         GameObject[] botonesObj = GameObject.FindGameObjectsWithTag("BotonSumar");
         botones = new Button[botonesObj.Length];
