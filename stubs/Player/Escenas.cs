@@ -41,12 +41,8 @@ static class Escenas
             Boton<CambiarEscena>(juegos[i], c => c.ChangeScene, null, ("index", i + 1));
         var panel = Panel("PanelAjustes");
         Boton<abrirAjustes>("Ajustes", a => a.ActivarAjustes, null, ("panel", panel));
-        var vidas = Campo("Vidas", "VidaSuma", 5, panel);
-        var maximo = Campo("Maximo", "vidaMaxSuma", 20, panel);
-        var volver = Asignar(panel.AddComponent<VolverEscenaSuma>(), ("input", vidas), ("input2", maximo), ("aviso", Texto("Aviso", "", panel.transform)),
-            ("textoAviso", "Las vidas tienen que ser mas de 0"), ("textoAviso2", "El maximo tiene que ser mas de 0"), ("panel", panel));
-        vidas.onEndEdit.AddListener(texto => vidas.GetComponent<RegistrarNumero>().onChange());
-        maximo.onEndEdit.AddListener(texto => maximo.GetComponent<RegistrarNumero>().onChange());
+        var volver = Asignar(panel.AddComponent<VolverEscenaSuma>(), ("input", Campo("Vidas", "VidaSuma", 5, panel)), ("input2", Campo("Maximo", "vidaMaxSuma", 20, panel)),
+            ("aviso", Texto("Aviso", "", panel.transform)), ("textoAviso", "Las vidas tienen que ser mas de 0"), ("textoAviso2", "El maximo tiene que ser mas de 0"), ("panel", panel));
         Boton("Volver", volver.VolverMenu, panel.transform);
         Boton("Cerrar", volver.QuitarMenu, panel.transform);
         Boton("Musica", () => audio.ActivarMusica(audio.fondo));
@@ -57,7 +53,8 @@ static class Escenas
     static InputField Campo(string nombre, string clave, int numero, GameObject panel)
     {
         var campo = Objeto(nombre, panel.transform).AddComponent<InputField>();
-        Asignar(campo.gameObject.AddComponent<RegistrarNumero>(), ("nombre", clave), ("numero", numero));
+        var registrar = Asignar(campo.gameObject.AddComponent<RegistrarNumero>(), ("nombre", clave), ("numero", numero));
+        campo.onEndEdit.AddListener(texto => registrar.onChange());
         return campo;
     }
 
@@ -86,9 +83,8 @@ static class Escenas
             Asignar(boton, ("light", boton.gameObject.AddComponent<Light2D>()));
             return boton.GetComponent<Button>();
         }).ToArray();
-        var aviones = Objeto("Avion");
+        var aviones = En(Objeto("Avion"), -6, 3);
         aviones.AddComponent<Image>();
-        aviones.transform.position = new Vector3(-6, 3);
         aviones.SetActive(avion);
         var barra = avion ? Objeto("Barra").AddComponent<Slider>() : null;
         Asignar(Objeto("Simon", null, "Puntuacion").AddComponent<PuntuacionSimon>(), ("botones", botones), ("texto", Texto("Puntos", "0")),
@@ -102,13 +98,12 @@ static class Escenas
         foreach (var animal in animales.Concat(animales))
             Carta(animal).tag = "carta";
         for (int i = 0; i < 28; i++)
-            Objeto("Punto", null, "Finish").transform.position = new Vector3(-6 + 2 * (i % 7), 3 - 2 * (i / 7));
-        var cartel = Texto("CartelFinal", "Enhorabuena");
-        cartel.transform.position = new Vector3(0, 20);
+            En(Objeto("Punto", null, "Finish"), -6 + 2 * (i % 7), 3 - 2 * (i / 7));
+        var cartel = En(Texto("CartelFinal", "Enhorabuena").gameObject, 0, 20);
         var final = Panel("Final");
         Asignar(Objeto("Gestion", null, "GameController").AddComponent<GestionParejas>(), ("textoTiempo", Texto("Tiempo", "")),
             ("particulas1", Particulas()), ("particulas2", Particulas()), ("particulas3", new[] { Particulas(), Particulas() }),
-            ("final", final), ("cartelFinal", cartel.gameObject));
+            ("final", final), ("cartelFinal", cartel));
     }
 
     static GameObject Carta(string nombre)
@@ -124,16 +119,10 @@ static class Escenas
     static void Adivina()
     {
         var cartas = oficios.Select(o => Carta(o.nombre)).ToArray();
-        var posiciones = oficios.Select((o, i) => Objeto("PosicionCarta")).ToArray();
-        for (int i = 0; i < posiciones.Length; i++)
-            posiciones[i].transform.position = new Vector3(-5 + 2 * i, -3);
-        var perfiles = oficios.Select(o => Texto(o.nombre, o.perfil).gameObject).ToArray();
-        foreach (var perfil in perfiles)
-            perfil.transform.position = new Vector3(0, 20);
-        var posicionPerfil = Objeto("PosicionPerfil");
-        posicionPerfil.transform.position = new Vector3(0, 2);
+        var posiciones = oficios.Select((o, i) => En(Objeto("PosicionCarta"), -5 + 2 * i, -3)).ToArray();
+        var perfiles = oficios.Select(o => En(Texto(o.nombre, o.perfil).gameObject, 0, 20)).ToArray();
         Asignar(Objeto("Gestion", null, "GameController").AddComponent<GestionarCartas>(), ("perfiles", perfiles), ("cartas", cartas),
-            ("PosicionCartas", posiciones), ("posicionPerfil", posicionPerfil));
+            ("PosicionCartas", posiciones), ("posicionPerfil", En(Objeto("PosicionPerfil"), 0, 2)));
     }
 
     static void Sopa()
@@ -161,9 +150,8 @@ static class Escenas
         Audio();
         Objeto("Camara", null, "MainCamera").AddComponent<Camera>();
         var canvas = Objeto("Canvas").AddComponent<Canvas>();
-        var cesta = Objeto("Cesta", null, "player");
+        var cesta = En(Objeto("Cesta", null, "player"), 0, -4);
         cesta.AddComponent<Image>();
-        cesta.transform.position = new Vector3(0, -4);
         var (panel, puntu) = Final();
         Asignar(Objeto("Generador", null, "Finish").AddComponent<generarPuntos>(), ("canvas", canvas),
             ("cinco", Punto("Cinco", "5")), ("diez", Punto("Diez", "10")), ("menosuno", Punto("MenosUno", "-1")), ("menoscinco", Punto("MenosCinco", "-5")));
@@ -209,6 +197,12 @@ static class Escenas
     {
         var objeto = new GameObject(nombre, typeof(RectTransform)) { tag = tag };
         objeto.transform.SetParent(padre);
+        return objeto;
+    }
+
+    static GameObject En(GameObject objeto, float x, float y)
+    {
+        objeto.transform.position = new Vector3(x, y);
         return objeto;
     }
 

@@ -39,11 +39,6 @@ public class Jugador
 
     bool Actuar(string orden, GameObject objeto, string[] partes)
     {
-        var otro = orden == "hit" && partes.Length > 2 ? Buscar(partes[2]) : null;
-        float x = 0, y = 0;
-        if (orden == "drag" && (partes.Length < 4 || !float.TryParse(partes[2], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-            || !float.TryParse(partes[3], NumberStyles.Float, CultureInfo.InvariantCulture, out y)) || orden == "hit" && otro == null)
-            return false;
         switch (orden)
         {
             case "click":
@@ -53,20 +48,18 @@ public class Jugador
                 else if (boton.interactable)
                     Engine.Safe(boton.onClick.Invoke);
                 return true;
-            case "type":
-                var campo = objeto.GetComponent<InputField>();
-                if (campo == null)
-                    return false;
+            case "type" when objeto.GetComponent<InputField>() is InputField campo:
                 campo.text = string.Join(" ", partes.Skip(2));
                 Engine.Safe(() => campo.onEndEdit.Invoke(campo.text));
                 return true;
-            case "drag":
+            case "drag" when partes.Length > 3 && float.TryParse(partes[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+                && float.TryParse(partes[3], NumberStyles.Float, CultureInfo.InvariantCulture, out var y):
                 Input.mousePosition = objeto.transform.position;
                 Engine.Send(objeto, "OnMouseDown");
                 Input.mousePosition = new Vector3(x, y);
                 Engine.Send(objeto, "OnMouseDrag");
                 return true;
-            case "hit":
+            case "hit" when partes.Length > 2 && Buscar(partes[2]) is GameObject otro:
                 Engine.Send(objeto, "OnCollisionEnter2D", new Collision2D(otro));
                 Engine.Send(otro, "OnCollisionEnter2D", new Collision2D(objeto));
                 return true;
