@@ -38,11 +38,15 @@ public class MenuTests : Partida
     }
 
     [Fact]
-    public void UnCeroMuestraSuAvisoYDejaElPanelAbierto()
+    public void UnCeroOUnCampoSinNumeroMuestraSuAvisoYDejaElPanelAbierto()
     {
         Hacer("click Ajustes", "type Vidas 0", "click Cerrar");
         Assert.Equal("Las vidas tienen que ser mas de 0", Texto("Aviso"));
         Hacer("type Vidas 2", "type Maximo 0", "click Volver");
+        Assert.Equal("El maximo tiene que ser mas de 0", Texto("Aviso"));
+        Hacer("type Vidas", "click Cerrar");
+        Assert.Equal("Las vidas tienen que ser mas de 0", Texto("Aviso"));
+        Hacer("type Vidas 2", "type Maximo dos", "click Volver");
         Assert.Equal("El maximo tiene que ser mas de 0", Texto("Aviso"));
         Assert.NotNull(jugador.Buscar("PanelAjustes"));
     }

@@ -12,6 +12,8 @@ public class ParejasTests : Partida
         Hacer("click Gato", "wait 1.5");
         Assert.Equal(0, Giro("Perro"));
         Assert.Equal(0, Giro("Gato"));
+        Hacer("click Perro", "click Gato", "click Leon", "wait 1.5");
+        Assert.Equal(0, Giro("Leon"));
         foreach (var animal in new[] { "Perro", "Gato", "Leon", "Tigre", "Jirafa", "Pato", "Vaca", "Cerdo", "Caballo", "Oveja", "Conejo", "Raton", "Mono", "Zorro" })
         {
             Hacer($"click {animal}", $"click {animal}#2", "wait 1.3");

@@ -60,4 +60,15 @@ public class SopaTests : Partida
         Assert.Null(jugador.Buscar("PanelSalir"));
         Assert.Equal(8, jugador.Escena);
     }
+
+    [Fact]
+    public void CadaSopaTieneSusTresPalabras()
+    {
+        // About one board in 250 has no room for a word on the first direction tried.
+        for (int sopa = 0; sopa < 1500; sopa++)
+        {
+            Hacer("click Menu", "click Sopa");
+            Assert.All(new[] { "Palabra1", "Palabra2", "Palabra3" }, palabra => Assert.NotNull(Celdas(Texto(palabra))));
+        }
+    }
 }

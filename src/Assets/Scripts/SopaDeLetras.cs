@@ -59,18 +59,22 @@ public class SopaDeLetras : MonoBehaviour
         foreach (string palabra in palabras)
         {
             string upper = palabra.ToUpper();
-            int direccion = Random.Range(0, 8);
-
-            switch (direccion)
+            bool colocada = false;
+            while (!colocada)
             {
-                case 0: InsertarPalabraHorizontal(upper, true); break;
-                case 1: InsertarPalabraHorizontal(upper, false); break;
-                case 2: InsertarPalabraVertical(upper, true); break;
-                case 3: InsertarPalabraVertical(upper, false); break;
-                case 4: InsertarPalabraDiagonal(upper, true, true); break;
-                case 5: InsertarPalabraDiagonal(upper, false, true); break;
-                case 6: InsertarPalabraDiagonal(upper, true, false); break;
-                case 7: InsertarPalabraDiagonal(upper, false, false); break;
+                int direccion = Random.Range(0, 8);
+
+                switch (direccion)
+                {
+                    case 0: colocada = InsertarPalabraHorizontal(upper, true); break;
+                    case 1: colocada = InsertarPalabraHorizontal(upper, false); break;
+                    case 2: colocada = InsertarPalabraVertical(upper, true); break;
+                    case 3: colocada = InsertarPalabraVertical(upper, false); break;
+                    case 4: colocada = InsertarPalabraDiagonal(upper, true, true); break;
+                    case 5: colocada = InsertarPalabraDiagonal(upper, false, true); break;
+                    case 6: colocada = InsertarPalabraDiagonal(upper, true, false); break;
+                    case 7: colocada = InsertarPalabraDiagonal(upper, false, false); break;
+                }
             }
         }
     }

@@ -23,9 +23,9 @@ public class VolverEscenaSuma : MonoBehaviour
         
     }
     public void VolverMenu() {
-        if (int.Parse(input.text) > 0)
+        if (int.TryParse(input.text, out int vidas) && vidas > 0)
         {
-            if (int.Parse(input2.text) > 0)
+            if (int.TryParse(input2.text, out int maximo) && maximo > 0)
             {
                 SceneManager.LoadScene(0);
             }
@@ -41,9 +41,9 @@ public class VolverEscenaSuma : MonoBehaviour
     }
     public void QuitarMenu()
     {
-        if (int.Parse(input.text) > 0)
+        if (int.TryParse(input.text, out int vidas) && vidas > 0)
         {
-            if (int.Parse(input2.text) > 0)
+            if (int.TryParse(input2.text, out int maximo) && maximo > 0)
             {
                 panel.SetActive(false);
             }

@@ -61,6 +61,10 @@ public class GestionParejas : MonoBehaviour
             carta2 = carta;
             StartCoroutine(ComprobarPareja());
         }
+        else
+        {
+            carta.GetComponent<GirarCarta>().RealizarGiro();
+        }
     }
     private IEnumerator ComprobarPareja()
     {
