@@ -56,7 +56,7 @@ public class OperacionManager : MonoBehaviour
         }
         else
         {
-            audioManager.playFinalizarAnimal(audioManager.error);
+            audioManager.ReproducirSonido(audioManager.error);
             botones[index].GetComponent<Image>().color = Color.red;
             intentos--;
             vida.text = intentos.ToString();
@@ -110,7 +110,7 @@ public class OperacionManager : MonoBehaviour
     }
     public IEnumerator Correcto()
     {
-        audioManager.playFinalizarAnimal(audioManager.acierto);
+        audioManager.ReproducirSonido(audioManager.acierto);
         for (int i = 0; i < botones.Length; i++)
         {
             botones[i].interactable = false;

@@ -64,12 +64,12 @@ public class PuntuacionSimon : MonoBehaviour
         {
             if (i == 3)
             {
-                audioManager.playFinalizarAnimal(audioManager.crash);
+                audioManager.ReproducirSonido(audioManager.crash);
 
             }
             else
             {
-                audioManager.playFinalizarAnimal(audioManager.contador);
+                audioManager.ReproducirSonido(audioManager.contador);
             }
             yield return new WaitForSeconds(1f);
         }
@@ -105,7 +105,7 @@ public class PuntuacionSimon : MonoBehaviour
     public void recibirDatos(string name) {
         if (patrones[actualIndex].name == name)
         {
-            audioManager.playFinalizarAnimal(audioManager.acierto);
+            audioManager.ReproducirSonido(audioManager.acierto);
             actualIndex++;
             if (actualIndex == patrones.Count)
             {
@@ -142,7 +142,7 @@ public class PuntuacionSimon : MonoBehaviour
         }
         else
         {
-            audioManager.playFinalizarAnimal(audioManager.error);
+            audioManager.ReproducirSonido(audioManager.error);
             if (isVida)
             {
                 vida--;
@@ -223,7 +223,7 @@ public class PuntuacionSimon : MonoBehaviour
             }
             else
             {
-                audioManager.playFinalizarAnimal(audioManager.inicio);
+                audioManager.ReproducirSonido(audioManager.inicio);
                 patrones[i].GetComponent<pulsado>().Iluminar();
                 yield return new WaitForSeconds(timing);
             }

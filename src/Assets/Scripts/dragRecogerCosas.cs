@@ -126,11 +126,11 @@ public class dragRecogerCosas : MonoBehaviour
 
         if(valor < 0)
         {
-            audioManager.playFinalizarAnimal(audioManager.error);
+            audioManager.ReproducirSonido(audioManager.error);
         }
         else
         {
-            audioManager.playFinalizarAnimal(audioManager.acierto);
+            audioManager.ReproducirSonido(audioManager.acierto);
         }
     }
     public bool getTerminar()

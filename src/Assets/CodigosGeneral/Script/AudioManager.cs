@@ -26,7 +26,7 @@ public class AudioManager : MonoBehaviour
     public void PararMusica() {
         music.Stop();
     }
-    public void playFinalizarAnimal(AudioClip audio)
+    public void ReproducirSonido(AudioClip audio)
     {
         sonidos.PlayOneShot(audio);
     }
