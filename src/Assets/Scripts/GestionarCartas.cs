@@ -81,7 +81,7 @@ public class GestionarCartas : MonoBehaviour
         }
         else
         {
-            StartCoroutine(ComprobarCartas2());
+            StartCoroutine(ComprobarCartasFallo());
             return false;
         }
 
@@ -106,7 +106,7 @@ public class GestionarCartas : MonoBehaviour
         
     }
 
-    private IEnumerator ComprobarCartas2()
+    private IEnumerator ComprobarCartasFallo()
     {
         for (int i = 0; i < cartasList.Count; i++)
         {
