@@ -29,7 +29,6 @@ public class GestionarCartas : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int contador = perfilesList.Count;
     }
 
 

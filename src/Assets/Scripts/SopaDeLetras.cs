@@ -162,9 +162,6 @@ public class SopaDeLetras : MonoBehaviour
     {
         for (int intent = 0; intent < 100; intent++)
         {
-            int maxVertical = tamaño - palabra.Length;
-            int maxHorizontal = tamaño - palabra.Length;
-
             int fila = Random.Range(0, tamaño);
             int columna = Random.Range(0, tamaño);
 
